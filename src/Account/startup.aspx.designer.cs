@@ -1,0 +1,7 @@
+namespace dorronia.Account
+{
+    public partial class startup
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}
