@@ -217,18 +217,18 @@ namespace dorronia
             try
             {
                 objConnection.Open();
-                SqlBulkCopy bulkCopy = new SqlBulkCopy
-                                           (objConnection.ConnectionString,
-                                            SqlBulkCopyOptions.KeepIdentity);
-                using (bulkCopy)
-                {
-                    foreach (DataColumn item in dtSrcDataTable.Columns)
-                        bulkCopy.ColumnMappings.Add(item.ColumnName,
-                                                     item.ColumnName);
-                    bulkCopy.BulkCopyTimeout = 2000;
-                    bulkCopy.DestinationTableName = strDestinationTableName;
-                    bulkCopy.WriteToServer(dtSrcDataTable);
-                }
+                // An adapter over the source's columns, with inserts made by the command builder:
+                // each row of the copy below is an added row, whatever its state in the source.
+                string strColumns = "";
+                foreach (DataColumn item in dtSrcDataTable.Columns)
+                    strColumns += (strColumns == "" ? "`" : ",`") + item.ColumnName + "`";
+                objDataAdapter = new MySqlDataAdapter("select " + strColumns + " from " +
+                                     strDestinationTableName + " where 1=0", objConnection);
+                MySqlCommandBuilder cmdBuilder = new MySqlCommandBuilder(objDataAdapter);
+                DataTable dtRows = dtSrcDataTable.Clone();
+                foreach (DataRow row in dtSrcDataTable.Rows)
+                    dtRows.Rows.Add(row.ItemArray);
+                objDataAdapter.Update(dtRows);
                 return 1;
             }
             catch (Exception ex)

@@ -206,13 +206,14 @@ namespace dorronia
         }
 
         /// <summary>
-        /// True when dtFrom is at least 13 thirty-day months (390 days) after dtTo. When dtFrom is
-        /// not later, the static booAge keeps its previous value, which may come from another call.
+        /// True when dtFrom is at least 13 thirty-day months (390 days) after dtTo; false when
+        /// dtFrom is not later. The result is also kept in the shared static booAge.
         /// </summary>
         static public bool ageCalculator(DateTime dtFrom, DateTime dtTo)
         {
             try
             {
+                booAge = false;
                 if (dtFrom > dtTo)
                 {
                     double dblTotalDays = (dtFrom - dtTo).TotalDays;
@@ -460,8 +461,7 @@ namespace dorronia
                     message.CC.Add(ccList);
                 message.Subject = subject;
                 message.IsBodyHtml = true;
-                message.Body = body; smtpClient.Host = "mailhost.example";  smtpClient.Port = 587;
-                smtpClient.UseDefaultCredentials = true;
+                message.Body = body; smtpClient.Host = System.Web.Configuration.WebConfigurationManager.AppSettings["SmtpServer"];  smtpClient.Port = 587;
                  smtpClient.Credentials = new System.Net.NetworkCredential("notifications@mailhost.example", "<SMTP_PASSWORD>");
                 smtpClient.Send(message);
                 strMailMsg = "Mail send successfully.";
@@ -496,10 +496,9 @@ namespace dorronia
                     message.CC.Add(ccList);
                 message.Subject = subject;
                 message.IsBodyHtml = true;
-                message.Body = body; smtpClient.Host = "mailhost.example";  smtpClient.Port = 587; 
+                message.Body = body; smtpClient.Host = System.Web.Configuration.WebConfigurationManager.AppSettings["SmtpServer"];  smtpClient.Port = 587; 
                 message.Attachments.Add(new System.Net.Mail.Attachment(PathToAttachment));
                 //PathToAttachment : the Location of attachment
-                smtpClient.UseDefaultCredentials = true;
                 smtpClient.Credentials = new System.Net.NetworkCredential("notifications@mailhost.example", "<SMTP_PASSWORD>");
 
                 smtpClient.Send(message);

@@ -64,6 +64,9 @@ namespace dorronia
             txtengmntdt.Text = "";
             ddlstaffcategory.SelectedIndex = 0;
             txtjobdetails.Text = "";
+            txtstaffcontctno.Text = "";
+            ddlstaffcategory.Items[0].Text = "";
+            ddlSubject.Items[0].Text = "";
             ddlSubject.SelectedIndex = 0;
         }
 
@@ -79,7 +82,7 @@ namespace dorronia
                  { txtaddress.Text =    dtteacherdtl.Rows[0]["address"].ToString(); }
 
                  if (dtteacherdtl.Rows[0]["engmntdt"] != System.DBNull.Value)
-                 { txtengmntdt.Text = clsContant.convertDate2(dtteacherdtl.Rows[0]["engmntdt"].ToString()); }
+                 { txtengmntdt.Text = LocalDateTime(dtteacherdtl.Rows[0]["engmntdt"]); }
             
                  if (dtteacherdtl.Rows[0]["staffcategory"] != System.DBNull.Value)
                  { ddlstaffcategory.SelectedItem.Text = dtteacherdtl.Rows[0]["staffcategory"].ToString(); }
@@ -217,7 +220,7 @@ namespace dorronia
                         Response.ClearContent();
 
                         Response.ContentType = "text/CSV";
-                        Response.AddHeader("content-disposition", "attachment; filename=StudentDetails.csv");
+                        Response.AddHeader("content-disposition", "attachment; filename=StaffDetails.csv");
                         Response.Write(ToCSV(dtChildDetails));
                         Response.End();
 

@@ -59,8 +59,8 @@ namespace dorronia
         }
 
         /// <summary>
-        /// Blanks the text fields and sets the amounts to "0". txtapplidt and txtdiscontdfrm are
-        /// not touched here, so they keep whatever they last held.
+        /// Blanks the text and date fields, sets the amounts to "0", and gives the first item of
+        /// each list back its empty text, which btnShow_Click may have renamed.
         /// </summary>
         private void SetZero()
         {
@@ -71,6 +71,11 @@ namespace dorronia
             txtvillage.Text = "";
             txtgrmpnch.Text = "";
             txtcontnum.Text = "";
+            txtapplidt.Text = "";
+            txtdiscontdfrm.Text = "";
+            ddlappliedfor.Items[0].Text = "";
+            ddlmonthamtpaid.Items[0].Text = "";
+            ddlyearamtpaid.Items[0].Text = "";
             ddlappliedfor.SelectedIndex = 0;
             txtadmissionfeespaid.Text = "0";
             ddlmonthamtpaid.SelectedIndex = 0;
@@ -111,13 +116,13 @@ namespace dorronia
                 }
                 if (dtstuddtl.Rows[0]["applidt"] != System.DBNull.Value)
                 {
-                    txtapplidt.Text = clsContant.convertDate2(dtstuddtl.Rows[0]["applidt"].ToString());
+                    txtapplidt.Text = LocalDateTime(dtstuddtl.Rows[0]["applidt"]);
                 }
                 if (dtstuddtl.Rows[0]["appliedfor"] != System.DBNull.Value)
                 {
                     // This renames the currently selected item (index 0 after SetZero) to the
                     // stored value; it does not select a matching item. The same applies to the
-                    // month and year lists below.
+                    // month and year lists below. SetZero gives that item its empty text back.
                     ddlappliedfor.SelectedItem.Text = dtstuddtl.Rows[0]["appliedfor"].ToString();
                 }
                 if (dtstuddtl.Rows[0]["admissionfeespaid"] != System.DBNull.Value)
@@ -142,7 +147,7 @@ namespace dorronia
                 }
                 if (dtstuddtl.Rows[0]["discontdfrm"] != System.DBNull.Value)
                 {
-                    txtdiscontdfrm.Text = clsContant.convertDate2(dtstuddtl.Rows[0]["discontdfrm"].ToString());
+                    txtdiscontdfrm.Text = LocalDateTime(dtstuddtl.Rows[0]["discontdfrm"]);
                 }
 
                 // The edit panel and the Save button appear only once a matching row has been

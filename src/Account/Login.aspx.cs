@@ -26,7 +26,7 @@ namespace dorronia.Account
                 if (!IsPostBack)
                 {
                     txtUserName.Focus();
-                    if (Session["user"] != null)
+                    if (Session["user_id"] != null)
                     {
                         Response.Redirect("~/default.aspx", true);
                     }
@@ -183,7 +183,7 @@ namespace dorronia.Account
         {
             try
             {
-                SmtpMail.SmtpServer = "mail.webstudio.example";
+                SmtpMail.SmtpServer = WebConfigurationManager.AppSettings["SmtpServer"];
                 MailMessage msgMail = new MailMessage();
                 msgMail.From = "portal@webstudio.example";
                 msgMail.To = mailTo;

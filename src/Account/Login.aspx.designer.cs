@@ -8,6 +8,7 @@ namespace dorronia.Account
         protected global::System.Web.UI.WebControls.TextBox txtUserPass;
         protected global::System.Web.UI.WebControls.CheckBox exampleCheck1;
         protected global::System.Web.UI.WebControls.Button cmdLogin;
+        protected global::System.Web.UI.WebControls.LinkButton LinkButtonCantLogIn;
         protected global::System.Web.UI.WebControls.Label lblMsg;
     }
 }

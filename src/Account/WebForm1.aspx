@@ -1,0 +1,11 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="WebForm1.aspx.cs" Inherits="dorronia.Account.WebForm1" %>
+<!DOCTYPE html>
+<html>
+<head runat="server">
+    <title>WebForm1</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+    </form>
+</body>
+</html>
