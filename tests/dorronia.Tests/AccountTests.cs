@@ -62,10 +62,7 @@ namespace dorronia.Tests
             site.Get("Account/Login.aspx");
             site.Post("txtUserName", "clerk", "__EVENTTARGET", "LinkButtonCantLogIn");
             Assert.Contains("Password has been sent to your email address.", site.Html);
-            string mail = File.ReadAllText(Site.RunFile("smtp.log"));
-            int at = mail.IndexOf("Your Password is " + password);
-            Assert.True(at > 0);
-            string message = mail.Substring(mail.LastIndexOf("MESSAGE FOLLOWS", at));
+            string message = Site.Mail("Your Password is " + password);
             Assert.Contains("To: <clerk@school.example>", message);
             Assert.Contains("Subject: Forgot Password", message);
         }

@@ -100,10 +100,17 @@ namespace dorronia.Tests
             return site;
         }
 
-        /// <summary>The folder where scripts/start.sh keeps its logs.</summary>
-        public static string RunFile(string name)
+        /// <summary>
+        /// The message holding this text in the SMTP stand-in's log, which scripts/start.sh keeps
+        /// in the run folder.
+        /// </summary>
+        public static string Mail(string text)
         {
-            return Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../run", name));
+            string log = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../run/smtp.log"));
+            int at = log.LastIndexOf(text);
+            Assert.True(at >= 0, "no mail holds " + text);
+            int start = log.LastIndexOf("MESSAGE FOLLOWS", at);
+            return log.Substring(start, log.IndexOf("END MESSAGE", at) - start);
         }
     }
 
