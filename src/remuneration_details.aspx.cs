@@ -245,6 +245,9 @@ namespace dorronia
                         // Response.End stops further page output after the CSV. An empty table
                         // sends no file.
                         Response.Write(ToCSV(dt));
+                        // Mono sometimes loses the abort of End(), so the page markup is suppressed too.
+                        Response.Flush();
+                        Response.SuppressContent = true;
                         Response.End();
                     }
                 }

@@ -222,6 +222,9 @@ namespace dorronia
                         Response.ContentType = "text/CSV";
                         Response.AddHeader("content-disposition", "attachment; filename=StaffDetails.csv");
                         Response.Write(ToCSV(dtChildDetails));
+                        // Mono sometimes loses the abort of End(), so the page markup is suppressed too.
+                        Response.Flush();
+                        Response.SuppressContent = true;
                         Response.End();
 
 

@@ -175,6 +175,9 @@ namespace dorronia
                         Response.ContentType = "text/CSV";
                         Response.AddHeader("content-disposition", "attachment; filename=StudentDetails.csv");
                         Response.Write(ToCSV(dtPresent));
+                        // Mono sometimes loses the abort of End(), so the page markup is suppressed too.
+                        Response.Flush();
+                        Response.SuppressContent = true;
                         Response.End();
                     }
                 }

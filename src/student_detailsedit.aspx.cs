@@ -281,6 +281,9 @@ namespace dorronia
                         HttpContext.Current.Response.ContentType = "text/CSV";
                         HttpContext.Current.Response.AddHeader("content-disposition", "attachment; filename=StudentDetails.csv");
                         HttpContext.Current.Response.Write(ToCSV(dt)); //write the stringly to the response stream
+                        // Mono sometimes loses the abort of End(), so the page markup is suppressed too.
+                        HttpContext.Current.Response.Flush();
+                        HttpContext.Current.Response.SuppressContent = true;
                         HttpContext.Current.Response.End();
                     }
                 }

@@ -247,6 +247,9 @@ namespace dorronia
                         // When there are no rows, nothing is sent and the page posts back as
                         // normal.
                         Response.Write(ToCSV(dt));
+                        // Mono sometimes loses the abort of End(), so the page markup is suppressed too.
+                        Response.Flush();
+                        Response.SuppressContent = true;
                         Response.End();
                     }
                 }

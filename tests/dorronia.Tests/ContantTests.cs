@@ -144,6 +144,7 @@ namespace dorronia.Tests
                 subject + " attached", "<b>List</b>", attachment));
             Assert.EndsWith("Problem occured.", clsContant.sendMailWithAttachment("office@school.example", "", "",
                 subject, "body", attachment + ".missing"));
+            File.Delete(attachment);
 
             string message = Site.Mail("Subject: " + subject + "'");
             Assert.Contains("To: office@school.example", message);
