@@ -4,7 +4,7 @@ using System.IO;
 namespace dorronia
 {
     /// <summary>
-    /// Appends one line a call to App_Data\log.txt under the application's base directory, made
+    /// Appends one line per call to App_Data\log.txt under the application's base directory, made
     /// when missing. Writing the log never throws.
     /// </summary>
     static public class clsLogWriter

@@ -6,13 +6,11 @@ namespace dorronia.Tests
     /// <summary>What the six screens share: the sign-in guard, the CSV download and sign-out.</summary>
     public class ScreenTests
     {
+        public static TheoryData<string> Screens = new TheoryData<string> { "student_details.aspx", "student_detailsedit.aspx",
+            "student_monthly_fees.aspx", "staff_details.aspx", "staff_detailsedit.aspx", "remuneration_details.aspx" };
+
         [Theory]
-        [InlineData("student_details.aspx")]
-        [InlineData("student_detailsedit.aspx")]
-        [InlineData("student_monthly_fees.aspx")]
-        [InlineData("staff_details.aspx")]
-        [InlineData("staff_detailsedit.aspx")]
-        [InlineData("remuneration_details.aspx")]
+        [MemberData(nameof(Screens))]
         public void ScreenNeedsSignInAndShowsTheUser(string page)
         {
             var site = new Site();
@@ -45,12 +43,7 @@ namespace dorronia.Tests
         }
 
         [Theory]
-        [InlineData("student_details.aspx")]
-        [InlineData("student_detailsedit.aspx")]
-        [InlineData("student_monthly_fees.aspx")]
-        [InlineData("staff_details.aspx")]
-        [InlineData("staff_detailsedit.aspx")]
-        [InlineData("remuneration_details.aspx")]
+        [MemberData(nameof(Screens))]
         public void SignOutEndsTheSession(string page)
         {
             Site site = Site.SignedIn();

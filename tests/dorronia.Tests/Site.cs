@@ -133,6 +133,11 @@ namespace dorronia.Tests
             }
         }
 
+        public static DataRow Row(string table, string slno)
+        {
+            return Select("select * from " + table + " where slno = @p0", slno).Rows[0];
+        }
+
         public static DataTable Select(string sql, params object[] values)
         {
             using (var connection = new MySqlConnection(ConfigurationManager.ConnectionStrings["DataConnString"].ConnectionString))

@@ -17,11 +17,6 @@ namespace dorronia.Tests
             return Site.SignedIn();
         }
 
-        static DataRow Row(string table, string slno)
-        {
-            return Db.Select("select * from " + table + " where slno = @p0", slno).Rows[0];
-        }
-
         [Fact]
         public void RegisterStaffNumbersTheRowsFromOne()
         {
@@ -30,13 +25,13 @@ namespace dorronia.Tests
             Assert.True(site.Alerted("Record saved Successfully"));
             site.Save("staff_details.aspx", Bikash);
             Assert.True(site.Alerted("Record saved Successfully"));
-            DataRow anita = Row("staff_details", "0000000001");
+            DataRow anita = Db.Row("staff_details", "0000000001");
             Assert.Equal("Anita Bora", anita["Nmstaff"]);
             Assert.Equal(new DateTime(2026, 4, 5), anita["engmntdt"]);
             Assert.Equal("Teaching", anita["staffcategory"]);
             Assert.Equal("Science", anita["Subject"]);
             Assert.Equal("9876500002", anita["staffcontctno"]);
-            Assert.Equal("Bikash Kalita", Row("staff_details", "0000000002")["Nmstaff"]);
+            Assert.Equal("Bikash Kalita", Db.Row("staff_details", "0000000002")["Nmstaff"]);
         }
 
         [Fact]
@@ -65,7 +60,7 @@ namespace dorronia.Tests
             Assert.Equal("Science", site.Field("ddlSubject"));
             site.Post("txtjobdetails", "Head teacher", "btnSave", "Save");
             Assert.True(site.Alerted("Record updated Successfully"));
-            DataRow anita = Row("staff_details", "0000000001");
+            DataRow anita = Db.Row("staff_details", "0000000001");
             Assert.Equal("Head teacher", anita["jobdetails"]);
             Assert.Equal(new DateTime(2026, 4, 5), anita["engmntdt"]);
             Assert.Equal("Teaching", anita["staffcategory"]);
@@ -86,7 +81,7 @@ namespace dorronia.Tests
                 Assert.Equal("", site.Field(field));
             site.Post("btnSave", "Save");
             Assert.True(site.Alerted("Record updated Successfully"));
-            DataRow bikash = Row("staff_details", "0000000002");
+            DataRow bikash = Db.Row("staff_details", "0000000002");
             foreach (string column in new[] { "staffcontctno", "staffcategory", "Subject" })
                 Assert.Equal(DBNull.Value, bikash[column]);
         }
@@ -99,7 +94,7 @@ namespace dorronia.Tests
             site.Save("remuneration_details.aspx", "ddlNmstaff", "0000000001", "txtremuneration", "25000", "txtremunerationdt", "30/04/2026",
                 "ddlmonthamtpaid", "April", "ddlyearamtpaid", "2026", "ddlmodeofpayment", "Bank Transfer", "txttransactionno", "TXN123");
             Assert.True(site.Alerted("Record saved Successfully"));
-            DataRow pay = Row("remuneration_details", "0000000001");
+            DataRow pay = Db.Row("remuneration_details", "0000000001");
             Assert.Equal("0000000001", pay["id_Nmstaff"]);
             Assert.Equal("Anita Bora", pay["Nmstaff"]);
             Assert.Equal(25000m, pay["remuneration"]);

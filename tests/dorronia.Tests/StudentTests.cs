@@ -18,11 +18,6 @@ namespace dorronia.Tests
             return Site.SignedIn();
         }
 
-        static DataRow Row(string table, string slno)
-        {
-            return Db.Select("select * from " + table + " where slno = @p0", slno).Rows[0];
-        }
-
         [Fact]
         public void RegisterStudentNumbersTheRowsFromOne()
         {
@@ -31,13 +26,13 @@ namespace dorronia.Tests
             Assert.True(site.Alerted("Record saved Successfully"));
             site.Save("student_details.aspx", Mina);
             Assert.True(site.Alerted("Record saved Successfully"));
-            DataRow ravi = Row("student_details", "0000000001");
+            DataRow ravi = Db.Row("student_details", "0000000001");
             Assert.Equal("Ravi Das", ravi["stdNm"]);
             Assert.Equal(new DateTime(2026, 4, 5), ravi["applidt"]);
             Assert.Equal("Class 5", ravi["appliedfor"]);
             Assert.Equal(500m, ravi["admissionfeespaid"]);
             Assert.Equal("2026", ravi["yearamtpaid"]);
-            Assert.Equal("Mina Roy", Row("student_details", "0000000002")["stdNm"]);
+            Assert.Equal("Mina Roy", Db.Row("student_details", "0000000002")["stdNm"]);
         }
 
         [Fact]
@@ -66,7 +61,7 @@ namespace dorronia.Tests
             Assert.Equal("Class 5", site.Field("ddlappliedfor"));
             site.Post("txtstdadd", "7 New Road", "btnSave", "Save");
             Assert.True(site.Alerted("Record updated Successfully"));
-            DataRow ravi = Row("student_details", "0000000001");
+            DataRow ravi = Db.Row("student_details", "0000000001");
             Assert.Equal("7 New Road", ravi["stdadd"]);
             Assert.Equal(new DateTime(2026, 4, 5), ravi["applidt"]);
             Assert.Equal(new DateTime(2026, 11, 10), ravi["discontdfrm"]);
@@ -91,7 +86,7 @@ namespace dorronia.Tests
                 Assert.Equal("", site.Field(field));
             site.Post("btnSave", "Save");
             Assert.True(site.Alerted("Record updated Successfully"));
-            DataRow mina = Row("student_details", "0000000002");
+            DataRow mina = Db.Row("student_details", "0000000002");
             foreach (string column in new[] { "discontdfrm", "appliedfor", "monthamtpaid", "yearamtpaid" })
                 Assert.Equal(DBNull.Value, mina[column]);
         }
@@ -104,7 +99,7 @@ namespace dorronia.Tests
             site.Save("student_monthly_fees.aspx", "ddlStdNm", "0000000001", "txtmonthlyfeespaiddt", "07/05/2026",
                 "ddlmonthamtpaid", "May", "ddlyearamtpaid", "2026", "txtmonthlypaidamt", "1500.50", "txtspecialcontripaidamt", "100");
             Assert.True(site.Alerted("Record saved Successfully"));
-            DataRow fee = Row("monthly_fees", "0000000001");
+            DataRow fee = Db.Row("monthly_fees", "0000000001");
             Assert.Equal("0000000001", fee["slno_stdNm"]);
             Assert.Equal("Ravi Das", fee["stdNm"]);
             Assert.Equal(new DateTime(2026, 5, 7), fee["monthlyfeespaiddt"]);
