@@ -54,8 +54,8 @@ namespace dorronia
             }
             finally
             {
-                clsLogWriter.writeCusomMsg(objConnection.State.ToString());
-                if (objConnection.State.ToString().Equals("Open"))
+                clsLogWriter.writeCusomMsg(objConnection == null ? "No connection string" : objConnection.State.ToString());
+                if (objConnection != null && objConnection.State.ToString().Equals("Open"))
                 {
                     objConnection.Close();
                 }

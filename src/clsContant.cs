@@ -207,31 +207,33 @@ namespace dorronia
 
         /// <summary>
         /// True when dtFrom is at least 13 thirty-day months (390 days) after dtTo; false when
-        /// dtFrom is not later. The result is also kept in the shared static booAge.
+        /// dtFrom is not later. The result is also copied to the shared static booAge, but the
+        /// value returned is this call's own.
         /// </summary>
         static public bool ageCalculator(DateTime dtFrom, DateTime dtTo)
         {
+            bool booResult = false;
             try
             {
-                booAge = false;
                 if (dtFrom > dtTo)
                 {
                     double dblTotalDays = (dtFrom - dtTo).TotalDays;
                     double dblMonths = dblTotalDays / 30;
                     if (dblMonths >= 13)
                     {
-                        booAge = true;
+                        booResult = true;
                     }
                     else
                     {
-                        booAge = false;
+                        booResult = false;
                     }
                 }
             }
             catch (Exception)
             {
             }
-            return booAge;
+            booAge = booResult;
+            return booResult;
         }
 
         static public void setDisableOnLoad(DropDownList drpSrc, string strmsg, TextBox objTxtBox)
@@ -347,11 +349,14 @@ namespace dorronia
         /// </summary>
         static public void setPicName(string strPicFileNm, string strChldId)
         {
+            MySqlConnection objConn = null;
             try
             {
                 DataTransaction objDT;
                 objDT = new DataTransaction();
-                DataTable dtPic = objDT.SelectDataTable("select obj_code, pic_code from survey_details where obj_code = '" + MySqlHelper.EscapeString(strChldId) + "' AND pic_code IS NOT NULL", objDBcon);
+                // A connection of this call's own: one connection cannot serve two requests at once.
+                objConn = objDT.CreateDbConnections();
+                DataTable dtPic = objDT.SelectDataTable("select obj_code, pic_code from survey_details where obj_code = '" + MySqlHelper.EscapeString(strChldId) + "' AND pic_code IS NOT NULL", objConn);
                 if (dtPic == null) return;
 
                 string strPicNm = "";
@@ -364,7 +369,7 @@ namespace dorronia
                     strPicNm = strChldId + "_" + (dtPic.Rows.Count + 1).ToString();
                 }
 
-                int intTR = objDT.executeNonSelectSQL("update survey_details set pic_code = '" + MySqlHelper.EscapeString(strPicNm) + "' where obj_code = '" + MySqlHelper.EscapeString(strChldId) + "' and file_name='" + MySqlHelper.EscapeString(strPicFileNm) + "'", objDBcon);
+                int intTR = objDT.executeNonSelectSQL("update survey_details set pic_code = '" + MySqlHelper.EscapeString(strPicNm) + "' where obj_code = '" + MySqlHelper.EscapeString(strChldId) + "' and file_name='" + MySqlHelper.EscapeString(strPicFileNm) + "'", objConn);
 
                 if (File.Exists(HttpContext.Current.Server.MapPath("~") + "\\uploadfile\\" + strPicFileNm + ".jpg"))
                 {
@@ -373,6 +378,10 @@ namespace dorronia
             }
             catch (Exception)
             {}         
+            finally
+            {
+                if (objConn != null) objConn.Close();
+            }
         }
         static public System.Drawing.Image getImageRotate(string fileName)
         {
@@ -395,23 +404,25 @@ namespace dorronia
 
         /// <summary>
         /// Financial year runs April to March: March 2023 gives "2022-2023", April 2023 gives
-        /// "2023-2024". The result is also kept in the shared static strFinYear.
+        /// "2023-2024". The result is also copied to the shared static strFinYear.
         /// </summary>
         static public string getFinancialYr(DateTime dtDate)
         {
+            string strYear = "";
             try
             {
                 if (dtDate.Month < 4)
                 {
-                    strFinYear = (dtDate.Year - 1) + "-" + dtDate.Year;
+                    strYear = (dtDate.Year - 1) + "-" + dtDate.Year;
                 }
                 else if (dtDate.Month >= 4)
                 {
-                    strFinYear = dtDate.Year + "-" + (dtDate.Year + 1);
+                    strYear = dtDate.Year + "-" + (dtDate.Year + 1);
                 }
             }
             catch (Exception) { }
-            return strFinYear;
+            strFinYear = strYear;
+            return strYear;
         }
 
         /// <summary>
@@ -508,6 +519,11 @@ namespace dorronia
             catch (Exception ex)
             {
                 strMailMsg = ex.Message + "Problem occured.";
+            }
+            finally
+            {
+                // Disposing the message closes the attached file.
+                message.Dispose(); smtpClient.Dispose();
             }
             return strMailMsg;
         }

@@ -175,11 +175,14 @@ namespace dorronia
                 else
                 {
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                    return;
                 }
             }
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
             // Skipped by the early returns, so rejected input stays on screen for correction.
             SetZero();
@@ -201,8 +204,8 @@ namespace dorronia
             }
         }
         /// <summary>
-        /// Every cell ends with a comma and data cells are quoted; embedded quotes and line breaks
-        /// are written as they are.
+        /// Every cell ends with a comma and data cells are quoted, with embedded quotes doubled,
+        /// so a quote or line break stays inside its cell.
         /// </summary>
         public static string ToCSV(DataTable dataTable)
         {
@@ -218,7 +221,7 @@ namespace dorronia
                 {
                     foreach (DataColumn column in dataTable.Columns)
                     {
-                        sb.Append("\"" + dr[column].ToString() + "\",");
+                        sb.Append("\"" + dr[column].ToString().Replace("\"", "\"\"") + "\",");
                     }
                     sb.Append("\r\n");
                 }

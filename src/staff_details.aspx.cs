@@ -131,14 +131,16 @@ namespace dorronia
                 else
                 {
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                    return;
                 }
             }
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
-            // Clears the form whatever the outcome, including after a duplicate is rejected, since
-            // that return still leaves through here.
+            // Clears the form only after a save; the returns above leave the input for correction.
             SetZero();
 
         }
@@ -163,7 +165,7 @@ namespace dorronia
 
         /// <summary>
         /// Header names and values each end with a comma, so every line has a trailing comma.
-        /// Values are quoted as they are and DBNull becomes "".
+        /// Values are quoted, with embedded quotes doubled, and DBNull becomes "".
         /// </summary>
         public static string ToCSV(DataTable dataTable)
         {
@@ -184,7 +186,7 @@ namespace dorronia
             {
                 foreach (DataColumn column in dataTable.Columns)
                 {
-                    sbData.Append("\"" + dr[column].ToString() + "\",");
+                    sbData.Append("\"" + dr[column].ToString().Replace("\"", "\"\"") + "\",");
                 }
 
                 // new line

@@ -65,15 +65,13 @@ namespace dorronia
             ddlstaffcategory.SelectedIndex = 0;
             txtjobdetails.Text = "";
             txtstaffcontctno.Text = "";
-            ddlstaffcategory.Items[0].Text = "";
-            ddlSubject.Items[0].Text = "";
             ddlSubject.SelectedIndex = 0;
         }
 
         protected void btnShow_Click(object sender, EventArgs e)
         {
             
-             dtteacherdtl = objDataTransaction.SelectDataTable("select * from staff_details where Nmstaff='" + MySqlHelper.EscapeString(ddlNmstaff.SelectedItem.ToString().Trim()) + "'");
+             dtteacherdtl = objDataTransaction.SelectDataTable("select * from staff_details where slno='" + MySqlHelper.EscapeString(ddlNmstaff.SelectedValue.ToString().Trim()) + "'");
 
              if (dtteacherdtl.Rows.Count > 0)
              {
@@ -85,7 +83,7 @@ namespace dorronia
                  { txtengmntdt.Text = LocalDateTime(dtteacherdtl.Rows[0]["engmntdt"]); }
             
                  if (dtteacherdtl.Rows[0]["staffcategory"] != System.DBNull.Value)
-                 { ddlstaffcategory.SelectedItem.Text = dtteacherdtl.Rows[0]["staffcategory"].ToString(); }
+                 { ddlstaffcategory.SelectedIndex = ddlstaffcategory.Items.IndexOf(ddlstaffcategory.Items.FindByText(dtteacherdtl.Rows[0]["staffcategory"].ToString())); }
 
                  if (dtteacherdtl.Rows[0]["jobdetails"] != System.DBNull.Value)
                  { txtjobdetails.Text = dtteacherdtl.Rows[0]["jobdetails"].ToString(); }
@@ -94,7 +92,7 @@ namespace dorronia
                  { txtstaffcontctno.Text = dtteacherdtl.Rows[0]["staffcontctno"].ToString(); }
                  
                  if (dtteacherdtl.Rows[0]["Subject"] != System.DBNull.Value)
-                 { ddlSubject.SelectedItem.Text = dtteacherdtl.Rows[0]["Subject"].ToString(); }
+                 { ddlSubject.SelectedIndex = ddlSubject.Items.IndexOf(ddlSubject.Items.FindByText(dtteacherdtl.Rows[0]["Subject"].ToString())); }
 
                  divConsvData.Visible = true;
                  btnSave.Visible = true;
@@ -167,12 +165,15 @@ namespace dorronia
                else
                {
                    ScriptManager.RegisterClientScriptBlock(this, GetType(), "alertMessage", "alert('Record not updated')", true);
+                   return;
                }
 
             }
             catch (Exception exp)
             {
                 clsLogWriter.writeEx(exp, this);
+                ScriptManager.RegisterClientScriptBlock(this, GetType(), "alertMessage", "alert('Record not updated')", true);
+                return;
             }
 
             SetZero();
@@ -323,7 +324,7 @@ namespace dorronia
                     foreach (DataColumn column in dataTable.Columns)
                     {
 
-                        sb.Append("\"" + row[column].ToString() + "\",");
+                        sb.Append("\"" + row[column].ToString().Replace("\"", "\"\"") + "\",");
                     }
 
                     sb.Append("\r\n");

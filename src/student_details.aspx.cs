@@ -130,11 +130,14 @@ namespace dorronia
                 else
                 {
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                    return;
                 }
             }
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
             SetZero();
         }
@@ -270,7 +273,7 @@ namespace dorronia
                 {
                     foreach (DataColumn column in dataTable.Columns)
                     {
-                        sb.Append("\"" + row[column].ToString() + "\",");
+                        sb.Append("\"" + row[column].ToString().Replace("\"", "\"\"") + "\",");
                     }
                     sb.Append("\r\n");
                 }

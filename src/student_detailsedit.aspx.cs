@@ -59,8 +59,8 @@ namespace dorronia
         }
 
         /// <summary>
-        /// Blanks the text and date fields, sets the amounts to "0", and gives the first item of
-        /// each list back its empty text, which btnShow_Click may have renamed.
+        /// Blanks the text and date fields, sets the amounts to "0" and selects the empty first
+        /// item of each list.
         /// </summary>
         private void SetZero()
         {
@@ -73,9 +73,6 @@ namespace dorronia
             txtcontnum.Text = "";
             txtapplidt.Text = "";
             txtdiscontdfrm.Text = "";
-            ddlappliedfor.Items[0].Text = "";
-            ddlmonthamtpaid.Items[0].Text = "";
-            ddlyearamtpaid.Items[0].Text = "";
             ddlappliedfor.SelectedIndex = 0;
             txtadmissionfeespaid.Text = "0";
             ddlmonthamtpaid.SelectedIndex = 0;
@@ -85,13 +82,12 @@ namespace dorronia
         }
 
         /// <summary>
-        /// Looks the student up by the displayed name, not by slno. If two students share a name,
-        /// only the first row returned is shown. If no row matches, the form is left as it was and
-        /// the edit panel stays hidden.
+        /// Looks the student up by the selected slno, the key the update uses too. If no row
+        /// matches, the form is left as it was and the edit panel stays hidden.
         /// </summary>
         protected void btnShow_Click(object sender, EventArgs e)
         {
-            dtstuddtl = objDataTransaction.SelectDataTable("select * from student_details where stdNm='" + MySqlHelper.EscapeString(ddlstdNm.SelectedItem.ToString().Trim()) + "'");
+            dtstuddtl = objDataTransaction.SelectDataTable("select * from student_details where slno='" + MySqlHelper.EscapeString(ddlstdNm.SelectedValue.ToString().Trim()) + "'");
             if (dtstuddtl.Rows.Count > 0)
             {
                 // Resets first, so a column that is NULL shows blank or "0" rather than the
@@ -120,10 +116,9 @@ namespace dorronia
                 }
                 if (dtstuddtl.Rows[0]["appliedfor"] != System.DBNull.Value)
                 {
-                    // This renames the currently selected item (index 0 after SetZero) to the
-                    // stored value; it does not select a matching item. The same applies to the
-                    // month and year lists below. SetZero gives that item its empty text back.
-                    ddlappliedfor.SelectedItem.Text = dtstuddtl.Rows[0]["appliedfor"].ToString();
+                    // Selects the item whose text is the stored value; the same applies to the
+                    // month and year lists below.
+                    ddlappliedfor.SelectedIndex = ddlappliedfor.Items.IndexOf(ddlappliedfor.Items.FindByText(dtstuddtl.Rows[0]["appliedfor"].ToString()));
                 }
                 if (dtstuddtl.Rows[0]["admissionfeespaid"] != System.DBNull.Value)
                 {
@@ -131,11 +126,11 @@ namespace dorronia
                 }
                 if (dtstuddtl.Rows[0]["monthamtpaid"] != System.DBNull.Value)
                 {
-                    ddlmonthamtpaid.SelectedItem.Text = dtstuddtl.Rows[0]["monthamtpaid"].ToString();
+                    ddlmonthamtpaid.SelectedIndex = ddlmonthamtpaid.Items.IndexOf(ddlmonthamtpaid.Items.FindByText(dtstuddtl.Rows[0]["monthamtpaid"].ToString()));
                 }
                 if (dtstuddtl.Rows[0]["yearamtpaid"] != System.DBNull.Value)
                 {
-                    ddlyearamtpaid.SelectedItem.Text = dtstuddtl.Rows[0]["yearamtpaid"].ToString();
+                    ddlyearamtpaid.SelectedIndex = ddlyearamtpaid.Items.IndexOf(ddlyearamtpaid.Items.FindByText(dtstuddtl.Rows[0]["yearamtpaid"].ToString()));
                 }
                 if (dtstuddtl.Rows[0]["monthlypaidamt"] != System.DBNull.Value)
                 {
@@ -232,14 +227,16 @@ namespace dorronia
                 else
                 {
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not updated')", true);
+                    return;
                 }
             }
             catch (Exception ex)
             {
                  clsLogWriter.writeEx(ex, this);       
+                 ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not updated')", true);
+                 return;
             }
-            // Runs after success, after failure and after a logged exception, so the form is
-            // always cleared.
+            // Runs only after a successful update; a failed one leaves the input for correction.
             SetZero();
 
         }
@@ -374,8 +371,8 @@ namespace dorronia
 
         /// <summary>
         /// Every header and every value is followed by a comma, so each line ends with a trailing
-        /// comma. Values are wrapped in quotes as they are, and DBNull becomes "". A table with no
-        /// columns gives an empty string.
+        /// comma. Values are wrapped in quotes, with embedded quotes doubled, and DBNull becomes
+        /// "". A table with no columns gives an empty string.
         /// </summary>
         public static string ToCSV(DataTable dataTable)
         {
@@ -396,7 +393,7 @@ namespace dorronia
             {
                 foreach (DataColumn column in dataTable.Columns)
                 {
-                    sbData.Append("\"" + dr[column].ToString() + "\",");
+                    sbData.Append("\"" + dr[column].ToString().Replace("\"", "\"\"") + "\",");
                 }
 
                 // new line

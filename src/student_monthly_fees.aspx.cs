@@ -175,14 +175,16 @@ namespace dorronia
                 else
                 {
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                    return;
                 }
             }
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
-            // Runs after success, after a logged exception, but not after the early returns, which
-            // leave the entered values in place.
+            // Runs only after a save; the returns above leave the entered values in place.
             SetZero();
         }
         protected void linkLogout_Click(object sender, EventArgs e)
@@ -203,7 +205,7 @@ namespace dorronia
         }
         /// <summary>
         /// Header cells are bare names and data cells are wrapped in quotes; every cell, the last
-        /// one included, ends with a comma. Quotes inside a value are not doubled.
+        /// one included, ends with a comma. Quotes inside a value are doubled.
         /// </summary>
         public static string ToCSV(DataTable dataTable)
         {
@@ -219,7 +221,7 @@ namespace dorronia
                 {
                     foreach (DataColumn column in dataTable.Columns)
                     {
-                        sb.Append("\"" + dr[column].ToString() + "\",");
+                        sb.Append("\"" + dr[column].ToString().Replace("\"", "\"\"") + "\",");
                     }
                     sb.Append("\r\n");
                 }

@@ -73,6 +73,15 @@ namespace dorronia.Tests
         }
 
         [Fact]
+        public void PictureNameFollowsTheChildsNamedPictures()
+        {
+            Pictures("7");
+            Db.Run("insert into survey_details (obj_code, pic_code, file_name) values ('7', '7_1', 'older')");
+            clsContant.setPicName("photo7", "7");
+            Assert.Equal("7_2", Db.Select("select pic_code from survey_details where file_name = 'photo7'").Rows[0][0]);
+        }
+
+        [Fact]
         public void PooledCallsReadAndRunStatements()
         {
             Pictures("1", "2");

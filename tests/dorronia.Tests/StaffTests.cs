@@ -58,6 +58,8 @@ namespace dorronia.Tests
             site.Post("ddlNmstaff", "0000000001", "btnShow", "Show");
             Assert.Equal("05/04/2026", site.Field("txtengmntdt"));
             Assert.Equal("Science", site.Field("ddlSubject"));
+            Assert.Contains("<option selected=\"selected\" value=\"Teaching\">Teaching</option>", site.Html);
+            Assert.Contains("<option selected=\"selected\" value=\"Science\">Science</option>", site.Html);
             site.Post("txtjobdetails", "Head teacher", "btnSave", "Save");
             Assert.True(site.Alerted("Record updated Successfully"));
             DataRow anita = Db.Row("staff_details", "0000000001");
@@ -84,6 +86,19 @@ namespace dorronia.Tests
             DataRow bikash = Db.Row("staff_details", "0000000002");
             foreach (string column in new[] { "staffcontctno", "staffcategory", "Subject" })
                 Assert.Equal(DBNull.Value, bikash[column]);
+        }
+
+        [Fact]
+        public void ShowReachesTheChosenOfTwoStaffWithOneName()
+        {
+            Site site = SignedInWithNoStaff();
+            site.Save("staff_details.aspx", Anita);
+            site.Save("staff_details.aspx", "txtNmstaff", "Anita Bora", "txtaddress", "2 Temple Road", "txtengmntdt", "01/06/2026",
+                "txtstaffcontctno", "9876500003");
+            site.Get("staff_detailsedit.aspx");
+            site.Post("ddlNmstaff", "0000000002", "btnShow", "Show");
+            Assert.Equal("2 Temple Road", site.Field("txtaddress"));
+            Assert.Equal("9876500003", site.Field("txtstaffcontctno"));
         }
 
         [Fact]

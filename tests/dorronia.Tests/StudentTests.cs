@@ -59,6 +59,7 @@ namespace dorronia.Tests
             site.Post("ddlstdNm", "0000000001", "btnShow", "Show");
             Assert.Equal("05/04/2026", site.Field("txtapplidt"));
             Assert.Equal("Class 5", site.Field("ddlappliedfor"));
+            Assert.Contains("<option selected=\"selected\" value=\"Class 5\">Class 5</option>", site.Html);
             site.Post("txtstdadd", "7 New Road", "btnSave", "Save");
             Assert.True(site.Alerted("Record updated Successfully"));
             DataRow ravi = Db.Row("student_details", "0000000001");
@@ -70,6 +71,24 @@ namespace dorronia.Tests
             site.Post("ddlstdNm", "0000000001", "btnShow", "Show");
             site.Post("txtstdadd", "", "btnSave", "Save");
             Assert.True(site.Alerted("Fields are mandetory"));
+            site.Post("ddlstdNm", "0000000001", "btnShow", "Show");
+            site.Post("txtstdadd", "9 Bad Date Road", "txtapplidt", "31/02/2026", "btnSave", "Save");
+            Assert.True(site.Alerted("Record not updated"));
+            Assert.Equal("9 Bad Date Road", site.Field("txtstdadd"));
+        }
+
+        [Fact]
+        public void ShowAndSaveReachTheChosenOfTwoStudentsWithOneName()
+        {
+            Site site = SignedInWithNoStudents();
+            site.Save("student_details.aspx", Ravi);
+            site.Save("student_details.aspx", "txtstdNm", "Ravi Das", "txtstdadd", "8 Lake View", "txtapplidt", "02/06/2026");
+            site.Get("student_detailsedit.aspx");
+            site.Post("ddlstdNm", "0000000002", "btnShow", "Show");
+            Assert.Equal("8 Lake View", site.Field("txtstdadd"));
+            site.Post("btnSave", "Save");
+            Assert.Equal("8 Lake View", Db.Row("student_details", "0000000002")["stdadd"]);
+            Assert.Equal(new DateTime(2026, 6, 2), Db.Row("student_details", "0000000002")["applidt"]);
         }
 
         [Fact]
