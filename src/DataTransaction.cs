@@ -27,10 +27,10 @@ namespace dorronia
             try
             {
                 objConnection = null;
-                ConnectionStringSettings strConn = System.Web.Configuration.WebConfigurationManager.ConnectionStrings["DataConnString"];
-                if (strConn != null)
+                ConnectionStringSettings crsDataConnString = System.Web.Configuration.WebConfigurationManager.ConnectionStrings["DataConnString"];
+                if (crsDataConnString != null)
                 {
-                    objConnection = new MySqlConnection(strConn.ConnectionString);
+                    objConnection = new MySqlConnection(crsDataConnString.ConnectionString);
                     objConnection.Open();
                 }
                 return objConnection;
@@ -131,7 +131,7 @@ namespace dorronia
         /// </summary>
         public long IncreaseTblUnqId(string strTblNm, string strFldNm, MySqlConnection objConn)
         {
-            long lUsrId = -1;
+            long lUnqId = -1;
             try
             {
                 DataTable dtTR = (SelectDataTable("select max(" + strFldNm + ") from " + strTblNm, objConn));
@@ -139,18 +139,18 @@ namespace dorronia
                 // branch seeds the first id.
                 if (dtTR.Rows[0][0].ToString() == "")
                 {
-                    lUsrId = 1;
+                    lUnqId = 1;
                 }
                 else
                 {
-                    lUsrId = long.Parse(dtTR.Rows[0][0].ToString()) + 1;
+                    lUnqId = long.Parse(dtTR.Rows[0][0].ToString()) + 1;
                 }
             }
             catch (Exception)
             {
-                lUsrId = -1;
+                lUnqId = -1;
             }
-            return lUsrId;
+            return lUnqId;
         }
 
 

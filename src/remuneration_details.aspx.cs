@@ -54,10 +54,10 @@ namespace dorronia
         /// </summary>
         void SetZero()
         {
-            TimeZoneInfo cstTimeZone = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
-            DateTime cstTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, cstTimeZone);
+            TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
+            DateTime indTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE);
 
-            string serverDate = cstTime.ToString("dd/MM/yyyy");
+            string serverDate = indTime.ToString("dd/MM/yyyy");
 
             ddlNmstaff.SelectedIndex = 0;
             txtremuneration.Text = "0";
@@ -74,7 +74,7 @@ namespace dorronia
 
                 dt = objDataTransaction.SelectDataTable("select * from staff_details order by Nmstaff");
                 
-                List<ListItem> list_contVacine = new List<ListItem>();
+                List<ListItem> lstNm = new List<ListItem>();
 
                 if (dt.Rows.Count > 0)
                 {
@@ -83,9 +83,9 @@ namespace dorronia
                     {
                         // The displayed text is the staff name and the value is slno, which is
                         // stored as id_Nmstaff.
-                        list_contVacine.Add(new ListItem(dt.Rows[i]["Nmstaff"].ToString(), dt.Rows[i]["slno"].ToString()));
+                        lstNm.Add(new ListItem(dt.Rows[i]["Nmstaff"].ToString(), dt.Rows[i]["slno"].ToString()));
                     }
-                    ddlNmstaff.Items.AddRange(list_contVacine.ToArray());
+                    ddlNmstaff.Items.AddRange(lstNm.ToArray());
                     ddlNmstaff.SelectedIndex = 0;
                 }
             }
@@ -112,10 +112,10 @@ namespace dorronia
                 string strCounter;
                 // India Standard Time is used so ins_dt matches local office time regardless of
                 // the server's zone.
-                TimeZoneInfo cstTimeZone = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
-                DateTime cstTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, cstTimeZone);
+                TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
+                DateTime indTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE);
 
-                string formattedDateTime = cstTime.ToString("yyyy-MM-dd HH:mm:ss");
+                string formattedDateTime = indTime.ToString("yyyy-MM-dd HH:mm:ss");
 
                 // The pair of staff id and name plus month and year must be unique; the check runs
                 // before validation, so a duplicate is reported even with empty fields.

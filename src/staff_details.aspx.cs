@@ -71,9 +71,9 @@ namespace dorronia
         {
             try
             {
-                string strop = "select * from staff_details where Nmstaff='" + MySqlHelper.EscapeString(txtNmstaff.Text.Trim()) + "' and staffcontctno='" + MySqlHelper.EscapeString(txtstaffcontctno.Text.Trim()) + "'";
-                DataTable dtPatientDetails = objDataTransaction.SelectDataTable(strop);
-                if (dtPatientDetails.Rows.Count > 0)
+                string strSQL = "select * from staff_details where Nmstaff='" + MySqlHelper.EscapeString(txtNmstaff.Text.Trim()) + "' and staffcontctno='" + MySqlHelper.EscapeString(txtstaffcontctno.Text.Trim()) + "'";
+                DataTable dt = objDataTransaction.SelectDataTable(strSQL);
+                if (dt.Rows.Count > 0)
                 {
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Registration No. already exist')", true);
                     return;
@@ -107,12 +107,12 @@ namespace dorronia
                 // getting indian current date 
                 TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
                 var indTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE);
-                var date22 = indTime.ToString("yyyy-MM-dd HH:mm:ss");
+                var strDateTime = indTime.ToString("yyyy-MM-dd HH:mm:ss");
 
                 // Empty fields become NULL, and apostrophes are stripped before escaping. engmntdt
                 // is converted from the entered format by convDate_yyymmdd. ins_dt gets India time
                 // as "yyyy-MM-dd HH:mm:ss".
-                string query1 = "Insert into staff_details(slno,Nmstaff,staffcategory,engmntdt,jobdetails,address,staffcontctno,Subject,ins_dt) values("
+                string strQry = "Insert into staff_details(slno,Nmstaff,staffcategory,engmntdt,jobdetails,address,staffcontctno,Subject,ins_dt) values("
                  + "'" + reqno.Trim() + "',"
                  + (txtNmstaff.Text.Equals("") ? "NULL," : "'" + MySqlHelper.EscapeString(txtNmstaff.Text.Replace("'", "").Trim()) + "',")
                  + (ddlstaffcategory.SelectedItem.ToString().Trim().Equals("") ? "NULL," : "'" + MySqlHelper.EscapeString(ddlstaffcategory.SelectedItem.ToString().Trim().Replace("'", "").Trim()) + "',")
@@ -121,8 +121,8 @@ namespace dorronia
                  + (txtaddress.Text.Equals("") ? "NULL," : "'" + MySqlHelper.EscapeString(txtaddress.Text.Replace("'", "").Trim()) + "',")
                  + (txtstaffcontctno.Text.Equals("") ? "NULL," : "'" + MySqlHelper.EscapeString(txtstaffcontctno.Text.Replace("'", "").Trim()) + "',")
                  + (ddlSubject.SelectedItem.ToString().Trim().Equals("") ? "NULL," : "'" + MySqlHelper.EscapeString(ddlSubject.SelectedItem.ToString().Trim().Replace("'", "").Trim()) + "',")
-                 + "'" + date22.ToString() + "')";
-                int rtnvalue = objDataTransaction.executeNonSelectSQL(query1);
+                 + "'" + strDateTime.ToString() + "')";
+                int rtnvalue = objDataTransaction.executeNonSelectSQL(strQry);
 
                 if (rtnvalue > 0)
                 {
@@ -214,7 +214,7 @@ namespace dorronia
                         HttpContext.Current.Response.ClearContent();
                         HttpContext.Current.Response.ContentType = "text/CSV";
                         HttpContext.Current.Response.AddHeader("content-disposition", "attachment; filename=StaffDetails.csv");
-                        HttpContext.Current.Response.Write(ToCSV(dt)); //write the stringly to the response stream
+                        HttpContext.Current.Response.Write(ToCSV(dt)); //write the string to the response stream
                         // Mono sometimes loses the abort of End(), so the page markup is suppressed too.
                         HttpContext.Current.Response.Flush();
                         HttpContext.Current.Response.SuppressContent = true;

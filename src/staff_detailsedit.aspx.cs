@@ -31,7 +31,7 @@ namespace dorronia
 
         DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
 
-        private DataTable dtteacherdtl;
+        private DataTable dtstaffdtl;
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -46,7 +46,7 @@ namespace dorronia
 
             if (!IsPostBack)
             {
-                LoadStudentName();
+                LoadStaffName();
                 HttpContext curContext = HttpContext.Current;
                 clsContant.intTempSlNo = 1;
 
@@ -71,28 +71,28 @@ namespace dorronia
         protected void btnShow_Click(object sender, EventArgs e)
         {
             
-             dtteacherdtl = objDataTransaction.SelectDataTable("select * from staff_details where slno='" + MySqlHelper.EscapeString(ddlNmstaff.SelectedValue.ToString().Trim()) + "'");
+             dtstaffdtl = objDataTransaction.SelectDataTable("select * from staff_details where slno='" + MySqlHelper.EscapeString(ddlNmstaff.SelectedValue.ToString().Trim()) + "'");
 
-             if (dtteacherdtl.Rows.Count > 0)
+             if (dtstaffdtl.Rows.Count > 0)
              {
                  SetZero();
-                 if (dtteacherdtl.Rows[0]["address"] != System.DBNull.Value)
-                 { txtaddress.Text =    dtteacherdtl.Rows[0]["address"].ToString(); }
+                 if (dtstaffdtl.Rows[0]["address"] != System.DBNull.Value)
+                 { txtaddress.Text =    dtstaffdtl.Rows[0]["address"].ToString(); }
 
-                 if (dtteacherdtl.Rows[0]["engmntdt"] != System.DBNull.Value)
-                 { txtengmntdt.Text = LocalDateTime(dtteacherdtl.Rows[0]["engmntdt"]); }
+                 if (dtstaffdtl.Rows[0]["engmntdt"] != System.DBNull.Value)
+                 { txtengmntdt.Text = LocalDateTime(dtstaffdtl.Rows[0]["engmntdt"]); }
             
-                 if (dtteacherdtl.Rows[0]["staffcategory"] != System.DBNull.Value)
-                 { ddlstaffcategory.SelectedIndex = ddlstaffcategory.Items.IndexOf(ddlstaffcategory.Items.FindByText(dtteacherdtl.Rows[0]["staffcategory"].ToString())); }
+                 if (dtstaffdtl.Rows[0]["staffcategory"] != System.DBNull.Value)
+                 { ddlstaffcategory.SelectedIndex = ddlstaffcategory.Items.IndexOf(ddlstaffcategory.Items.FindByText(dtstaffdtl.Rows[0]["staffcategory"].ToString())); }
 
-                 if (dtteacherdtl.Rows[0]["jobdetails"] != System.DBNull.Value)
-                 { txtjobdetails.Text = dtteacherdtl.Rows[0]["jobdetails"].ToString(); }
+                 if (dtstaffdtl.Rows[0]["jobdetails"] != System.DBNull.Value)
+                 { txtjobdetails.Text = dtstaffdtl.Rows[0]["jobdetails"].ToString(); }
 
-                 if (dtteacherdtl.Rows[0]["staffcontctno"] != System.DBNull.Value)
-                 { txtstaffcontctno.Text = dtteacherdtl.Rows[0]["staffcontctno"].ToString(); }
+                 if (dtstaffdtl.Rows[0]["staffcontctno"] != System.DBNull.Value)
+                 { txtstaffcontctno.Text = dtstaffdtl.Rows[0]["staffcontctno"].ToString(); }
                  
-                 if (dtteacherdtl.Rows[0]["Subject"] != System.DBNull.Value)
-                 { ddlSubject.SelectedIndex = ddlSubject.Items.IndexOf(ddlSubject.Items.FindByText(dtteacherdtl.Rows[0]["Subject"].ToString())); }
+                 if (dtstaffdtl.Rows[0]["Subject"] != System.DBNull.Value)
+                 { ddlSubject.SelectedIndex = ddlSubject.Items.IndexOf(ddlSubject.Items.FindByText(dtstaffdtl.Rows[0]["Subject"].ToString())); }
 
                  divConsvData.Visible = true;
                  btnSave.Visible = true;
@@ -102,7 +102,7 @@ namespace dorronia
 
 
        
-        private void LoadStudentName()
+        private void LoadStaffName()
         {
             try
             {
@@ -209,10 +209,10 @@ namespace dorronia
         {
             try
             {
-                DataTable dtChildDetails = objDataTransaction.SelectDataTable("select * from staff_details order by slno");
-                if (dtChildDetails != null)
+                DataTable dt = objDataTransaction.SelectDataTable("select * from staff_details order by slno");
+                if (dt != null)
                 {
-                    if (dtChildDetails.Rows.Count > 0)
+                    if (dt.Rows.Count > 0)
                     {
 
 
@@ -222,7 +222,7 @@ namespace dorronia
 
                         Response.ContentType = "text/CSV";
                         Response.AddHeader("content-disposition", "attachment; filename=StaffDetails.csv");
-                        Response.Write(ToCSV(dtChildDetails));
+                        Response.Write(ToCSV(dt));
                         // Mono sometimes loses the abort of End(), so the page markup is suppressed too.
                         Response.Flush();
                         Response.SuppressContent = true;
@@ -245,7 +245,7 @@ namespace dorronia
         }
 
 
-        public string ConvertDateValue_MM_DD_YYYY(string strValue)
+        public string ConvertDateValue_YYYY_MM_DD(string strValue)
         {
             try
             {

@@ -192,7 +192,7 @@ namespace dorronia
         }
 
 
-        public string ConvertDateValue_MM_DD_YYYY(string strValue)
+        public string ConvertDateValue_YYYY_MM_DD(string strValue)
         {
             try
             {

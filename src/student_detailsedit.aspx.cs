@@ -160,16 +160,16 @@ namespace dorronia
         {
             try
             {
-                DataTable dtPatientDetails = objDataTransaction.SelectDataTable("select * from student_details order by stdNm");
-                var LST = new List<ListItem>();
-                if (dtPatientDetails.Rows.Count > 0)
+                DataTable dtNm = objDataTransaction.SelectDataTable("select * from student_details order by stdNm");
+                var lstNm = new List<ListItem>();
+                if (dtNm.Rows.Count > 0)
                 {
                     ddlstdNm.Items.Clear();
-                    for (int i = 0; i < dtPatientDetails.Rows.Count; i++)
+                    for (int i = 0; i < dtNm.Rows.Count; i++)
                     {
-                        LST.Add(new ListItem(dtPatientDetails.Rows[i]["stdNm"].ToString(), dtPatientDetails.Rows[i]["slno"].ToString())); ;
+                        lstNm.Add(new ListItem(dtNm.Rows[i]["stdNm"].ToString(), dtNm.Rows[i]["slno"].ToString())); ;
                     }
-                    ddlstdNm.Items.AddRange(LST.ToArray());
+                    ddlstdNm.Items.AddRange(lstNm.ToArray());
                     ddlstdNm.SelectedIndex = 0;
                 }
             }
@@ -196,14 +196,14 @@ namespace dorronia
                 // getting indian current date 
                 TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
                 var indTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE);
-                var date22 = indTime.ToString("yyyy-MM-dd HH:mm:ss");
+                var strDateTime = indTime.ToString("yyyy-MM-dd HH:mm:ss");
 
                  // An empty field is written as NULL. The empty check runs on untrimmed text, so
                  // input of only spaces is stored as an empty string, not NULL. Apostrophes are
                  // stripped before escaping, so "O'Neil" is saved as "ONeil". A date box that
                  // still holds the "dd/mm/yyyy" placeholder counts as empty. upd_dt gets India
                  // time as "yyyy-MM-dd HH:mm:ss".
-                 string query1 = "update student_details set stdadd="
+                 string strQry = "update student_details set stdadd="
                  + (txtstdadd.Text.Equals("") ? "NULL" : "'" + MySqlHelper.EscapeString(txtstdadd.Text.Replace("'", "").Trim()) + "'") + ",village="
                  + (txtvillage.Text.Equals("") ? "NULL" : "'" + MySqlHelper.EscapeString(txtvillage.Text.Replace("'", "").Trim()) + "'") + ",grmpnch="
                  + (txtgrmpnch.Text.Equals("") ? "NULL" : "'" + MySqlHelper.EscapeString(txtgrmpnch.Text.Replace("'", "").Trim()) + "'") + ",contnum="
@@ -216,8 +216,8 @@ namespace dorronia
                  + (txtmonthlypaidamt.Text.Equals("") ? "NULL" : "'" + MySqlHelper.EscapeString(txtmonthlypaidamt.Text.Replace("'", "").Trim()) + "'") + ",specialcontripaidmt="
                  + (txtspecialcontripaidmt.Text.Equals("") ? "NULL" : "'" + MySqlHelper.EscapeString(txtspecialcontripaidmt.Text.Replace("'", "").Trim()) + "'") + ",discontdfrm="
                  + ((txtdiscontdfrm.Text.Equals("") || txtdiscontdfrm.Text == "dd/mm/yyyy") ? "NULL" : "'" + MySqlHelper.EscapeString(clsContant.convDate_yyymmdd(txtdiscontdfrm.Text)) + "'") + ",upd_dt='"
-                 + date22 + "' where slno='" + MySqlHelper.EscapeString(ddlstdNm.SelectedValue.ToString().Trim()) + "'";
-                int rtnvalue = objDataTransaction.executeNonSelectSQL(query1);
+                 + strDateTime + "' where slno='" + MySqlHelper.EscapeString(ddlstdNm.SelectedValue.ToString().Trim()) + "'";
+                int rtnvalue = objDataTransaction.executeNonSelectSQL(strQry);
 
                 // A count of 0 means no row had the selected slno.
                 if (rtnvalue > 0)
@@ -277,7 +277,7 @@ namespace dorronia
                         HttpContext.Current.Response.ClearContent();
                         HttpContext.Current.Response.ContentType = "text/CSV";
                         HttpContext.Current.Response.AddHeader("content-disposition", "attachment; filename=StudentDetails.csv");
-                        HttpContext.Current.Response.Write(ToCSV(dt)); //write the stringly to the response stream
+                        HttpContext.Current.Response.Write(ToCSV(dt)); //write the string to the response stream
                         // Mono sometimes loses the abort of End(), so the page markup is suppressed too.
                         HttpContext.Current.Response.Flush();
                         HttpContext.Current.Response.SuppressContent = true;
@@ -296,7 +296,7 @@ namespace dorronia
         /// shorter string makes Substring throw; the error is logged and the input is returned
         /// unchanged.
         /// </summary>
-        public string ConvertDateValue_MM_DD_YYYY(string strValue)
+        public string ConvertDateValue_YYYY_MM_DD(string strValue)
         {
             try
             {
@@ -321,17 +321,17 @@ namespace dorronia
             try
             {
                 string strtemp = strCompletedDt;
-                string[] strtemp1 = strtemp.Split('/');
-                if (strtemp1[0].Length == 1)
+                string[] parts = strtemp.Split('/');
+                if (parts[0].Length == 1)
                 {
-                    strtemp1[0] = ("0" + strtemp1[0]);
+                    parts[0] = ("0" + parts[0]);
                 }
-                if (strtemp1[1].Length == 1)
+                if (parts[1].Length == 1)
                 {
-                    strtemp1[1] = ("0" + strtemp1[1]);
+                    parts[1] = ("0" + parts[1]);
                 }
-                strtemp1[2] = strtemp1[2].Substring(0, 4);
-                strCompletedDt = strtemp1[1] + "/" + strtemp1[0] + "/" + strtemp1[2];
+                parts[2] = parts[2].Substring(0, 4);
+                strCompletedDt = parts[1] + "/" + parts[0] + "/" + parts[2];
                 return strCompletedDt;
             }
             catch (Exception ex)
@@ -350,17 +350,17 @@ namespace dorronia
             try
             {
                 string strtemp = strCompletedDt;
-                string[] strtemp1 = strtemp.Split('/');
-                if (strtemp1[0].Length == 1)
+                string[] parts = strtemp.Split('/');
+                if (parts[0].Length == 1)
                 {
-                    strtemp1[0] = ("0" + strtemp1[0]);
+                    parts[0] = ("0" + parts[0]);
                 }
-                if (strtemp1[1].Length == 1)
+                if (parts[1].Length == 1)
                 {
-                    strtemp1[1] = ("0" + strtemp1[1]);
+                    parts[1] = ("0" + parts[1]);
                 }
-                strtemp1[2] = strtemp1[2].Substring(0, 4);
-                strCompletedDt = strtemp1[2] + "-" + strtemp1[0] + "-" + strtemp1[1];
+                parts[2] = parts[2].Substring(0, 4);
+                strCompletedDt = parts[2] + "-" + parts[0] + "-" + parts[1];
                 return strCompletedDt;
             }
             catch (Exception ex)

@@ -54,10 +54,10 @@ namespace dorronia
         /// </summary>
         void SetZero()
         {
-            TimeZoneInfo cstTimeZone = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
-            DateTime cstTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, cstTimeZone);
+            TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
+            DateTime indTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE);
 
-            string serverDate = cstTime.ToString("dd/MM/yyyy");
+            string serverDate = indTime.ToString("dd/MM/yyyy");
 
             ddlmonthamtpaid.SelectedIndex = 0;
             ddlyearamtpaid.SelectedIndex = 0;
@@ -74,7 +74,7 @@ namespace dorronia
                 // later stored as slno_stdNm.
                 dt = objDataTransaction.SelectDataTable("select * from student_details order by stdNm");
 
-                List<ListItem> list_contVacine = new List<ListItem>();
+                List<ListItem> lstNm = new List<ListItem>();
 
                 // With no students the list keeps whatever the markup declared, and SelectedIndex
                 // is not touched.
@@ -83,9 +83,9 @@ namespace dorronia
                     ddlStdNm.Items.Clear();
                     for (int i = 0; i < dt.Rows.Count; i++)
                     {
-                        list_contVacine.Add(new ListItem(dt.Rows[i]["stdNm"].ToString(), dt.Rows[i]["slno"].ToString()));
+                        lstNm.Add(new ListItem(dt.Rows[i]["stdNm"].ToString(), dt.Rows[i]["slno"].ToString()));
                     }
-                    ddlStdNm.Items.AddRange(list_contVacine.ToArray());
+                    ddlStdNm.Items.AddRange(lstNm.ToArray());
                     ddlStdNm.SelectedIndex = 0;
                 }
             }
@@ -112,10 +112,10 @@ namespace dorronia
                 string strCounter;
                 // Times are taken in India Standard Time rather than server local time, so ins_dt
                 // does not depend on where the server runs.
-                TimeZoneInfo cstTimeZone = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
-                DateTime cstTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, cstTimeZone);
+                TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
+                DateTime indTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE);
 
-                string formattedDateTime = cstTime.ToString("yyyy-MM-dd HH:mm:ss");
+                string formattedDateTime = indTime.ToString("yyyy-MM-dd HH:mm:ss");
 
                 // Duplicate check comes before field validation: the same student id, name, month
                 // and year already present blocks the save.

@@ -138,7 +138,7 @@ namespace dorronia.Account
                 }
 
                 string strMailTo = null;
-                string strPhNo = null;
+                string strPassword = null;
                 int retVal = 0;
 
                 dtUserInfo = objDataTransaction.SelectDataTable
@@ -154,8 +154,8 @@ namespace dorronia.Account
                             strMailTo = dtUserInfo.Rows[0]["email_id"].ToString();
                             if (strMailTo != "")
                             {
-                                strPhNo = dtUserInfo.Rows[0]["password"].ToString();
-                                retVal = sendMail(strMailTo, "Forgot Password", "Your Password is " + strPhNo);
+                                strPassword = dtUserInfo.Rows[0]["password"].ToString();
+                                retVal = sendMail(strMailTo, "Forgot Password", "Your Password is " + strPassword);
                                 if (retVal == 1)
                                 {
                                     lblMsg.Text = "Password has been sent to your email address.";
