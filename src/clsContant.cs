@@ -369,7 +369,7 @@ namespace dorronia
                     strPicNm = strChldId + "_" + (dtPic.Rows.Count + 1).ToString();
                 }
 
-                int intTR = objDT.executeNonSelectSQL("update survey_details set pic_code = '" + MySqlHelper.EscapeString(strPicNm) + "' where obj_code = '" + MySqlHelper.EscapeString(strChldId) + "' and file_name='" + MySqlHelper.EscapeString(strPicFileNm) + "'", objConn);
+                objDT.executeNonSelectSQL("update survey_details set pic_code = '" + MySqlHelper.EscapeString(strPicNm) + "' where obj_code = '" + MySqlHelper.EscapeString(strChldId) + "' and file_name='" + MySqlHelper.EscapeString(strPicFileNm) + "'", objConn);
 
                 if (File.Exists(HttpContext.Current.Server.MapPath("~") + "\\uploadfile\\" + strPicFileNm + ".jpg"))
                 {
@@ -456,8 +456,6 @@ namespace dorronia
         /// </summary>
         public static string sendMail(string toList, string from, string ccList, string subject, string body)
         {
-            TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
-            string strDtTm = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE).ToString("dd/MM/yyyy HH:mm:ss");
 
             System.Net.Mail.MailMessage message = new System.Net.Mail.MailMessage();
             System.Net.Mail.SmtpClient smtpClient = new System.Net.Mail.SmtpClient();
@@ -496,8 +494,6 @@ namespace dorronia
             string strMailMsg = string.Empty;
             try
             {
-                TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
-                string strDtTm = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE).ToString("dd/MM/yyyy HH:mm:ss");
 
                 System.Net.Mail.MailAddress fromAddress = new System.Net.Mail.MailAddress("notifications@mailhost.example");
 

@@ -42,7 +42,6 @@ namespace dorronia
             // selections through view state.
             if (!IsPostBack)
             {
-                HttpContext context = HttpContext.Current;
                 clsContant.intTempSlNo = 1;
                 LoadStaff();
                 SetZero();
@@ -54,11 +53,6 @@ namespace dorronia
         /// </summary>
         void SetZero()
         {
-            TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
-            DateTime indTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE);
-
-            string serverDate = indTime.ToString("dd/MM/yyyy");
-
             ddlNmstaff.SelectedIndex = 0;
             txtremuneration.Text = "0";
             ddlmonthamtpaid.SelectedIndex = 0;
@@ -134,7 +128,6 @@ namespace dorronia
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Fields are mandetory')", true);
                     return;
                 }
-                dt_cnt = new DataTable();
                 strCounter = "";
                 // The serial number is the highest numeric slno plus one, read apart from the
                 // insert, so saves made at the same moment can collide.

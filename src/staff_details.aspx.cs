@@ -45,16 +45,12 @@ namespace dorronia
             lblUser.Text = Session["name"].ToString();
             if (!IsPostBack)
             {
-                HttpContext context = HttpContext.Current;
                 clsContant.intTempSlNo = 1;
                 SetZero();
             }
         }
         private void SetZero()
         {
-            TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
-            var indTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE);
-            var date2 = indTime.ToString("dd/MM/yyyy");
             txtNmstaff.Text = "";
             txtaddress.Text = "";
             ddlstaffcategory.SelectedIndex = 0;
@@ -85,7 +81,7 @@ namespace dorronia
                 }
                 // getting highest serial number from database
 
-                DataTable dtstaffDetails = new DataTable();
+                DataTable dtstaffDetails;
                 string reqno = "";
                 // The next slno is the highest numeric slno plus one, padded to 10 digits: 41
                 // gives "0000000042". On an empty table MAX returns NULL, read as "", which is

@@ -47,7 +47,6 @@ namespace dorronia
             if (!IsPostBack)
             {
                 LoadStaffName();
-                HttpContext curContext = HttpContext.Current;
                 clsContant.intTempSlNo = 1;
 
                 SetZero();
@@ -57,9 +56,6 @@ namespace dorronia
 
         private void SetZero()
         {
-            TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
-            String indianTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE).ToString("dd/MM/yyyy");
-
             txtaddress.Text = "";
             txtengmntdt.Text = "";
             ddlstaffcategory.SelectedIndex = 0;

@@ -37,7 +37,6 @@ namespace dorronia
             lblUser.Text = Session["name"].ToString();
             if (!IsPostBack)
             {
-                HttpContext context = HttpContext.Current;
                 clsContant.intTempSlNo = 1;
                 SetZero();
             }
@@ -46,10 +45,6 @@ namespace dorronia
 
         private void SetZero()
         {
-
-            TimeZoneInfo INDIAN_ZONE = System.TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
-
-            string strDate = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE).ToString("dd/MM/yyyy");
             txtstdNm.Text = "";
             txtstdadd.Text = "";
             txtvillage.Text = "";
@@ -82,7 +77,7 @@ namespace dorronia
                     return;
                 }
 
-                DataTable dtt = new DataTable();
+                DataTable dtt;
                 string strMaxSlno = "";
                 dtt = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM student_details");
                 if (dtt != null)

@@ -52,7 +52,6 @@ namespace dorronia
             {
                 LoadStudentName();
 
-                HttpContext context = HttpContext.Current;
                 clsContant.intTempSlNo = 1;
                 SetZero();
             }
@@ -64,9 +63,6 @@ namespace dorronia
         /// </summary>
         private void SetZero()
         {
-            TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
-            var indTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE);
-            var date2 = indTime.ToString("dd/MM/yyyy");
             txtstdadd.Text = "";
             txtvillage.Text = "";
             txtgrmpnch.Text = "";
@@ -320,8 +316,7 @@ namespace dorronia
             string strCompletedDt = strDateTime.ToString();
             try
             {
-                string strtemp = strCompletedDt;
-                string[] parts = strtemp.Split('/');
+                string[] parts = strCompletedDt.Split('/');
                 if (parts[0].Length == 1)
                 {
                     parts[0] = ("0" + parts[0]);
@@ -349,8 +344,7 @@ namespace dorronia
             string strCompletedDt = strDateTime.ToString();
             try
             {
-                string strtemp = strCompletedDt;
-                string[] parts = strtemp.Split('/');
+                string[] parts = strCompletedDt.Split('/');
                 if (parts[0].Length == 1)
                 {
                     parts[0] = ("0" + parts[0]);

@@ -42,7 +42,6 @@ namespace dorronia
             // view state keeps the selection the user made.
             if (!IsPostBack)
             {
-                HttpContext context = HttpContext.Current;
                 clsContant.intTempSlNo = 1;
                 LoadStudent();
                 SetZero();
@@ -54,11 +53,6 @@ namespace dorronia
         /// </summary>
         void SetZero()
         {
-            TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
-            DateTime indTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE);
-
-            string serverDate = indTime.ToString("dd/MM/yyyy");
-
             ddlmonthamtpaid.SelectedIndex = 0;
             ddlyearamtpaid.SelectedIndex = 0;
             txtmonthlypaidamt.Text = "0";
@@ -134,7 +128,6 @@ namespace dorronia
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Fields are mandetory')", true);
                     return;
                 }
-                dt_cnt = new DataTable();
                 strCounter = "";
                 // The next serial number is the highest numeric slno plus one. It is read
                 // separately from the insert, so two saves at the same moment can get the same

@@ -83,9 +83,6 @@ namespace dorronia.Account
                 }
 
                 HttpBrowserCapabilities browser = Request.Browser;
-                string browserStr = browser.Browser.ToString();
-
-                HttpRequest request = HttpContext.Current.Request;
                 string sIpAddress = string.Empty;
                 if (HttpContext.Current.Request.ServerVariables
                                                  ["HTTP_X_FORWARDED_FOR"]
