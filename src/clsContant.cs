@@ -242,7 +242,7 @@ namespace dorronia
             {
                 // The text box stays enabled only when strmsg is selected and it is not the first
                 // list item.
-                if (!((drpSrc.SelectedValue.ToString() == strmsg) && (drpSrc.SelectedIndex != 0)))
+                if (!((drpSrc.SelectedValue == strmsg) && (drpSrc.SelectedIndex != 0)))
                 {
                     objTxtBox.Enabled = false; objTxtBox.Text = "";
                 }
@@ -289,11 +289,11 @@ namespace dorronia
                 string[] arry = strmsg.Split('~');
                 for (int intArryLoop = 0; intArryLoop < arry.Length; intArryLoop++)
                 {
-                    if ((drpSrc.SelectedValue.ToString() != arry[intArryLoop].ToString()) || (drpSrc.SelectedValue.ToString() == ""))
+                    if ((drpSrc.SelectedValue != arry[intArryLoop]) || (drpSrc.SelectedValue == ""))
                     {
                         drpTar.Enabled = false;
                     }
-                    else if (drpSrc.SelectedValue.ToString() == arry[intArryLoop].ToString())
+                    else if (drpSrc.SelectedValue == arry[intArryLoop])
                     {
                         drpTar.Enabled = true;
                         break;
@@ -569,7 +569,7 @@ namespace dorronia
                     }
                     else
                     {
-                        strCtrlVal = "'" + MySqlHelper.EscapeString(((DropDownList)objCtrl).SelectedValue.ToString().Trim()) + "'";
+                        strCtrlVal = "'" + MySqlHelper.EscapeString(((DropDownList)objCtrl).SelectedValue.Trim()) + "'";
                     }
                 }
                 else if (strCtrlTyp == "CheckBoxList")

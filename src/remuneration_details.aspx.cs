@@ -149,7 +149,7 @@ namespace dorronia
 
                 strqry = "Insert into remuneration_details(slno,id_Nmstaff,Nmstaff,remuneration,remunerationdt,monthamtpaid,yearamtpaid,modeofpayment,transactionno,ins_dt) values(";
                 strqry = strqry + "'" + strCounter.Trim() + "',";
-                strqry = strqry + "'" + MySqlHelper.EscapeString(ddlNmstaff.SelectedValue.ToString().Trim()) + "',";
+                strqry = strqry + "'" + MySqlHelper.EscapeString(ddlNmstaff.SelectedValue.Trim()) + "',";
                 strqry = strqry + "'" + MySqlHelper.EscapeString(ddlNmstaff.SelectedItem.ToString().Trim().Replace("'", "")) + "',";
                 // The amount is written unquoted as a number, relying on the IsNumber check above.
                 strqry = strqry + (txtremuneration.Text.Equals("") ? "NULL," : txtremuneration.Text.Replace("'", "").Trim() + ",");
@@ -159,7 +159,7 @@ namespace dorronia
                 strqry = strqry + (ddlmodeofpayment.SelectedItem.ToString().Trim().Equals("") ? "NULL," : "'" + MySqlHelper.EscapeString(ddlmodeofpayment.SelectedItem.ToString().Trim().Replace("'", "").Trim()) + "',");
                 // An empty transaction number is stored as NULL rather than as an empty string.
                 strqry = strqry + (txttransactionno.Text.Equals("") ? "NULL," : "'" + MySqlHelper.EscapeString(txttransactionno.Text.Replace("'", "").Trim()) + "',");
-                strqry = strqry + "'" + formattedDateTime.ToString() + "')";
+                strqry = strqry + "'" + formattedDateTime + "')";
                 int int_retval = objDataTransaction.executeNonSelectSQL(strqry);
                 if (int_retval > 0)
                 {

@@ -117,7 +117,7 @@ namespace dorronia
                  + (txtaddress.Text.Equals("") ? "NULL," : "'" + MySqlHelper.EscapeString(txtaddress.Text.Replace("'", "").Trim()) + "',")
                  + (txtstaffcontctno.Text.Equals("") ? "NULL," : "'" + MySqlHelper.EscapeString(txtstaffcontctno.Text.Replace("'", "").Trim()) + "',")
                  + (ddlSubject.SelectedItem.ToString().Trim().Equals("") ? "NULL," : "'" + MySqlHelper.EscapeString(ddlSubject.SelectedItem.ToString().Trim().Replace("'", "").Trim()) + "',")
-                 + "'" + strDateTime.ToString() + "')";
+                 + "'" + strDateTime + "')";
                 int rtnvalue = objDataTransaction.executeNonSelectSQL(strQry);
 
                 if (rtnvalue > 0)

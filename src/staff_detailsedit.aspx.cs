@@ -67,7 +67,7 @@ namespace dorronia
         protected void btnShow_Click(object sender, EventArgs e)
         {
             
-             dtstaffdtl = objDataTransaction.SelectDataTable("select * from staff_details where slno='" + MySqlHelper.EscapeString(ddlNmstaff.SelectedValue.ToString().Trim()) + "'");
+             dtstaffdtl = objDataTransaction.SelectDataTable("select * from staff_details where slno='" + MySqlHelper.EscapeString(ddlNmstaff.SelectedValue.Trim()) + "'");
 
              if (dtstaffdtl.Rows.Count > 0)
              {
@@ -139,7 +139,7 @@ namespace dorronia
 
                 
                string strQry = "update staff_details set staffcategory=" + (ddlstaffcategory.SelectedItem.ToString().Trim().Equals("") ? "NULL" : "'" + MySqlHelper.EscapeString(ddlstaffcategory.SelectedItem.ToString().Trim().Replace("'", "").Trim()) + "'")
- + ",engmntdt=" + (!txtengmntdt.Text.Equals("") && txtengmntdt.Text != "dd/mm/yyyy" ? "'" + MySqlHelper.EscapeString(Convert.ToString(clsContant.convDate_yyymmdd(txtengmntdt.Text))) + "'" : "NULL")
+ + ",engmntdt=" + (!txtengmntdt.Text.Equals("") && txtengmntdt.Text != "dd/mm/yyyy" ? "'" + MySqlHelper.EscapeString(clsContant.convDate_yyymmdd(txtengmntdt.Text)) + "'" : "NULL")
 
  + ",jobdetails=" + (txtjobdetails.Text.Equals("") ? "NULL" : "'" + MySqlHelper.EscapeString(txtjobdetails.Text.Replace("'", "").Trim()) + "'")
  
@@ -149,7 +149,7 @@ namespace dorronia
 
  + ",upd_dt='" + indianTime  
 
- + "' where slno='" + MySqlHelper.EscapeString(ddlNmstaff.SelectedValue.ToString().Trim()) + "'";
+ + "' where slno='" + MySqlHelper.EscapeString(ddlNmstaff.SelectedValue.Trim()) + "'";
 
 
                int intResult = objDataTransaction.executeNonSelectSQL(strQry);

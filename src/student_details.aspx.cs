@@ -113,7 +113,7 @@ namespace dorronia
                 strInsSQL += (txtspecialcontripaidmt.Text.Equals("")) ? "NULL," : ("'" + MySqlHelper.EscapeString(txtspecialcontripaidmt.Text.Replace("'", "").Trim()) + "',");
                 strInsSQL += (txtdiscontdfrm.Text.Equals("")) ? "NULL," : "'" + clsContant.convDate_yyymmdd(txtdiscontdfrm.Text) + "',";
 
-                strInsSQL = strInsSQL + "'" + strDateTime.ToString() + "')";
+                strInsSQL = strInsSQL + "'" + strDateTime + "')";
 
                 int count = objDataTransaction.executeNonSelectSQL(strInsSQL);
 

@@ -83,7 +83,7 @@ namespace dorronia
         /// </summary>
         protected void btnShow_Click(object sender, EventArgs e)
         {
-            dtstuddtl = objDataTransaction.SelectDataTable("select * from student_details where slno='" + MySqlHelper.EscapeString(ddlstdNm.SelectedValue.ToString().Trim()) + "'");
+            dtstuddtl = objDataTransaction.SelectDataTable("select * from student_details where slno='" + MySqlHelper.EscapeString(ddlstdNm.SelectedValue.Trim()) + "'");
             if (dtstuddtl.Rows.Count > 0)
             {
                 // Resets first, so a column that is NULL shows blank or "0" rather than the
@@ -212,7 +212,7 @@ namespace dorronia
                  + (txtmonthlypaidamt.Text.Equals("") ? "NULL" : "'" + MySqlHelper.EscapeString(txtmonthlypaidamt.Text.Replace("'", "").Trim()) + "'") + ",specialcontripaidmt="
                  + (txtspecialcontripaidmt.Text.Equals("") ? "NULL" : "'" + MySqlHelper.EscapeString(txtspecialcontripaidmt.Text.Replace("'", "").Trim()) + "'") + ",discontdfrm="
                  + ((txtdiscontdfrm.Text.Equals("") || txtdiscontdfrm.Text == "dd/mm/yyyy") ? "NULL" : "'" + MySqlHelper.EscapeString(clsContant.convDate_yyymmdd(txtdiscontdfrm.Text)) + "'") + ",upd_dt='"
-                 + strDateTime + "' where slno='" + MySqlHelper.EscapeString(ddlstdNm.SelectedValue.ToString().Trim()) + "'";
+                 + strDateTime + "' where slno='" + MySqlHelper.EscapeString(ddlstdNm.SelectedValue.Trim()) + "'";
                 int rtnvalue = objDataTransaction.executeNonSelectSQL(strQry);
 
                 // A count of 0 means no row had the selected slno.

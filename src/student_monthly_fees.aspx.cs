@@ -150,7 +150,7 @@ namespace dorronia
 
                 strqry = "Insert into monthly_fees(slno,slno_stdNm,stdNm,monthlyfeespaiddt,monthamtpaid,yearamtpaid,monthlypaidamt,specialcontripaidamt,ins_dt) values(";
                 strqry = strqry + "'" + strCounter.Trim() + "',";
-                strqry = strqry + "'" + MySqlHelper.EscapeString(ddlStdNm.SelectedValue.ToString().Trim()) + "',";
+                strqry = strqry + "'" + MySqlHelper.EscapeString(ddlStdNm.SelectedValue.Trim()) + "',";
                 strqry = strqry + "'" + MySqlHelper.EscapeString(ddlStdNm.SelectedItem.ToString().Trim().Replace("'", "")) + "',";
                 strqry = strqry + (txtmonthlyfeespaiddt.Text.Equals("") ? "NULL," : "'" + MySqlHelper.EscapeString(clsContant.convDate_yyymmdd(txtmonthlyfeespaiddt.Text)) + "',");
                 strqry = strqry + (ddlmonthamtpaid.SelectedItem.ToString().Trim().Equals("") ? "NULL," : "'" + MySqlHelper.EscapeString(ddlmonthamtpaid.SelectedItem.ToString().Trim().Replace("'", "").Trim()) + "',");
@@ -159,7 +159,7 @@ namespace dorronia
                 // with at most a sign and a point.
                 strqry = strqry + (txtmonthlypaidamt.Text.Equals("") ? "NULL," : txtmonthlypaidamt.Text.Replace("'", "").Trim() + ",");
                 strqry = strqry + (txtspecialcontripaidamt.Text.Equals("") ? "NULL," : txtspecialcontripaidamt.Text.Replace("'", "").Trim() + ",");
-                strqry = strqry + "'" + formattedDateTime.ToString() + "')";
+                strqry = strqry + "'" + formattedDateTime + "')";
                 int int_retval = objDataTransaction.executeNonSelectSQL(strqry);
                 if (int_retval > 0)
                 {

@@ -88,13 +88,12 @@ namespace dorronia.Account
                                                  ["HTTP_X_FORWARDED_FOR"]
                                                              != null)
                     sIpAddress = HttpContext.Current.Request.ServerVariables
-                                                 ["HTTP_X_FORWARDED_FOR"]
-                                                               .ToString();
+                                                 ["HTTP_X_FORWARDED_FOR"];
                 else if (HttpContext.Current.Request.UserHostAddress.Length != 0)
                     sIpAddress = HttpContext.Current.Request.UserHostAddress;
 
 
-                clsLogWriter.writeExMsg("UserName : " + txtUserName.Text.ToString() + " : Browser : " +
+                clsLogWriter.writeExMsg("UserName : " + txtUserName.Text + " : Browser : " +
                     browser.Browser.ToString() + " : Version : " +
                     browser.Version.ToString() + " : IP : " + sIpAddress, this);
 
@@ -127,7 +126,7 @@ namespace dorronia.Account
             lblMsg.Visible = false;
             try
             {
-                if (txtUserName.Text.ToString() == "")
+                if (txtUserName.Text == "")
                 {
                     lblMsg.Text = "Please Enter User.";
                     lblMsg.Visible = true;
@@ -141,7 +140,7 @@ namespace dorronia.Account
                 dtUserInfo = objDataTransaction.SelectDataTable
                     ("select a.user_id, a.disp_name,a.password, " +
                      "a.email_id from users_info AS a where a.user_id = '"
-                     + MySqlHelper.EscapeString(txtUserName.Text.ToString()) + "'");
+                     + MySqlHelper.EscapeString(txtUserName.Text) + "'");
                 if (!dtUserInfo.Equals(null))
                 {
                     if (dtUserInfo.Rows.Count > 0)
