@@ -162,7 +162,7 @@ namespace dorronia
         {
             try
             {
-                if (objConn.State.ToString().Equals("Open"))
+                if (objConn.State == ConnectionState.Open)
                 {
                     objConn.Close();
                 }

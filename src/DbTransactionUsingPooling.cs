@@ -32,9 +32,9 @@ namespace dorronia
             catch (MySqlException ex)
             {
                 clsLogWriter.writeEx(ex, this);
-                switch (ex.Number)
+                switch ((MySqlErrorCode)ex.Number)
                 {
-                    case 0:
+                    case MySqlErrorCode.None:
                         {
                             clsLogWriter.writeCusomMsg("Exception 0");
                             Debug.WriteLine("Cannot connect to server.  " +
@@ -42,7 +42,7 @@ namespace dorronia
                             clsLogWriter.writeEx(ex, this);
                             break;
                         }
-                    case 1045:
+                    case MySqlErrorCode.AccessDenied:
                         {
                             clsLogWriter.writeCusomMsg("Exception 1045");
                             Debug.WriteLine("Invalid username/password, " +
@@ -55,7 +55,7 @@ namespace dorronia
             finally
             {
                 clsLogWriter.writeCusomMsg(objConnection == null ? "No connection string" : objConnection.State.ToString());
-                if (objConnection != null && objConnection.State.ToString().Equals("Open"))
+                if (objConnection != null && objConnection.State == ConnectionState.Open)
                 {
                     objConnection.Close();
                 }
@@ -98,7 +98,7 @@ namespace dorronia
             }
             finally
             {
-                if (objConnection.State.ToString().Equals("Open"))
+                if (objConnection.State == ConnectionState.Open)
                 {
                     objConnection.Close();
                 }
@@ -125,7 +125,7 @@ namespace dorronia
             }
             finally
             {
-                if (objConnection.State.ToString().Equals("Open"))
+                if (objConnection.State == ConnectionState.Open)
                 {
                     objConnection.Close();
                 }
@@ -154,7 +154,7 @@ namespace dorronia
             }
             finally
             {
-                if (objConnection.State.ToString().Equals("Open"))
+                if (objConnection.State == ConnectionState.Open)
                 {
                     objConnection.Close();
                 }
@@ -179,7 +179,7 @@ namespace dorronia
             }
             finally
             {
-                if (objConnection.State.ToString().Equals("Open"))
+                if (objConnection.State == ConnectionState.Open)
                 {
                     objConnection.Close();
                 }
@@ -203,7 +203,7 @@ namespace dorronia
             }
             finally
             {
-                if (objConnection.State.ToString().Equals("Open"))
+                if (objConnection.State == ConnectionState.Open)
                 {
                     objConnection.Close();
                 }
@@ -239,7 +239,7 @@ namespace dorronia
             }
             finally
             {
-                if (objConnection.State.ToString().Equals("Open"))
+                if (objConnection.State == ConnectionState.Open)
                 {
                     objConnection.Close();
                 }
