@@ -134,7 +134,7 @@ namespace dorronia
             long lUnqId = -1;
             try
             {
-                DataTable dtTR = (SelectDataTable("select max(" + strFldNm + ") from " + strTblNm, objConn));
+                DataTable dtTR = SelectDataTable("select max(" + strFldNm + ") from " + strTblNm, objConn);
                 // MAX over an empty table yields DBNull, whose string form is empty, so this
                 // branch seeds the first id.
                 if (dtTR.Rows[0][0].ToString() == "")

@@ -82,12 +82,12 @@ namespace dorronia
                 // getting highest serial number from database
 
                 DataTable dtstaffDetails;
-                string reqno = "";
+                string strMaxSlno = "";
                 // The next slno is the highest numeric slno plus one, padded to 10 digits: 41
                 // gives "0000000042". On an empty table MAX returns NULL, read as "", which is
                 // treated as 0 and gives "0000000001". A value longer than 10 digits makes
-                // Substring throw, and the save is only logged. If the query returns null, reqno
-                // stays "".
+                // Substring throw, and the save is only logged. If the query returns null,
+                // strMaxSlno stays "".
                 dtstaffDetails = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM staff_details");
                 if (dtstaffDetails != null)
                 {
@@ -95,8 +95,8 @@ namespace dorronia
                     {
                         dtstaffDetails.Rows[0]["totrec"] = 0;
                     }
-                    reqno = (int.Parse(dtstaffDetails.Rows[0]["totrec"].ToString()) + 1).ToString();
-                    reqno = "0000000000".Substring(0, "0000000000".Length - reqno.Length) + reqno;
+                    strMaxSlno = (int.Parse(dtstaffDetails.Rows[0]["totrec"].ToString()) + 1).ToString();
+                    strMaxSlno = "0000000000".Substring(0, "0000000000".Length - strMaxSlno.Length) + strMaxSlno;
                 }
 
 
@@ -109,7 +109,7 @@ namespace dorronia
                 // is converted from the entered format by convDate_yyymmdd. ins_dt gets India time
                 // as "yyyy-MM-dd HH:mm:ss".
                 string strQry = "Insert into staff_details(slno,Nmstaff,staffcategory,engmntdt,jobdetails,address,staffcontctno,Subject,ins_dt) values("
-                 + "'" + reqno.Trim() + "',"
+                 + "'" + strMaxSlno.Trim() + "',"
                  + (txtNmstaff.Text.Equals("") ? "NULL," : "'" + MySqlHelper.EscapeString(txtNmstaff.Text.Replace("'", "").Trim()) + "',")
                  + (ddlstaffcategory.SelectedItem.ToString().Trim().Equals("") ? "NULL," : "'" + MySqlHelper.EscapeString(ddlstaffcategory.SelectedItem.ToString().Trim().Replace("'", "").Trim()) + "',")
                  + (txtengmntdt.Text.Equals("") ? "NULL," : "'" + MySqlHelper.EscapeString(clsContant.convDate_yyymmdd(txtengmntdt.Text)) + "',")

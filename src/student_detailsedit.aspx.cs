@@ -163,7 +163,7 @@ namespace dorronia
                     ddlstdNm.Items.Clear();
                     for (int i = 0; i < dtNm.Rows.Count; i++)
                     {
-                        lstNm.Add(new ListItem(dtNm.Rows[i]["stdNm"].ToString(), dtNm.Rows[i]["slno"].ToString())); ;
+                        lstNm.Add(new ListItem(dtNm.Rows[i]["stdNm"].ToString(), dtNm.Rows[i]["slno"].ToString()));
                     }
                     ddlstdNm.Items.AddRange(lstNm.ToArray());
                     ddlstdNm.SelectedIndex = 0;
